@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MainManagerMenu : MonoBehaviour
+{
+    public bool inGamePlay, inMenu, notEnought, internetError;
+}

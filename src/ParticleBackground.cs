@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ParticleBackground : MonoBehaviour
+{
+    public bool connections;
+}
