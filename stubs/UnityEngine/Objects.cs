@@ -69,22 +69,21 @@ namespace UnityEngine
             if (!value) ForEachInHierarchy(gameObject => Engine.StopCoroutines(gameObject));
         }
 
-        public T AddComponent<T>() where T : Component, new()
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type type)
         {
-            T component = new T();
+            Component component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
             components.Add(component);
             return component;
         }
 
-        public T GetComponent<T>() where T : class
-        {
-            foreach (Component component in components)
-            {
-                if (component is T t) return t;
-            }
-            return null;
-        }
+        public T GetComponent<T>() where T : class => GetComponent(typeof(T)) as T;
+
+        public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
+
+        public T[] GetComponents<T>() where T : class => components.FindAll(component => component is T).ConvertAll(component => component as T).ToArray();
 
         public bool CompareTag(string tag) => this.tag == tag;
 

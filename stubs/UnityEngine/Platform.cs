@@ -12,9 +12,19 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        /// <summary>The file the values are kept in; the host may point it elsewhere before Engine.Reset.</summary>
-        public static string path = "PlayerPrefs.txt";
+        static string file = "PlayerPrefs.txt";
         static Dictionary<string, object> values;
+
+        /// <summary>The file the values are kept in; the host may point it elsewhere.</summary>
+        public static string path
+        {
+            get => file;
+            set
+            {
+                file = value;
+                values = null;
+            }
+        }
 
         static Dictionary<string, object> Values
         {
