@@ -48,7 +48,7 @@ public class GameScene
         player = new GameObject("Player") { tag = "Player" };
         player.transform.position = new Vector3(0, -1, 0);
         PlayerManager playerManager = player.AddComponent<PlayerManager>();
-        player.AddComponent<PlayerController>();
+        player.AddComponent<PlayerController>().crashParticle = burst;
         player.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
         player.AddComponent<SpriteRenderer>();
         player.AddComponent<AudioSource>();

@@ -85,7 +85,7 @@ public class Barricade : MonoBehaviour
         }
 
         // playerNumber must be set before PlayerManager reads it.
-        int rand = Random.Range(0, Blocks.Length-1);
+        int rand = Random.Range(0, Blocks.Length);
         playerNumber = numbers[rand];
         Player.GetComponent<PlayerManager>().GetNumber();
         usedColor.Clear();

@@ -86,7 +86,7 @@ public class Barricade2 : MonoBehaviour
             colorToBlock = Blocks[i].GetComponent<SpriteRenderer>().color;
         }
 
-        int rand = Random.Range(0, Blocks.Length-1);
+        int rand = Random.Range(0, Blocks.Length);
         playerNumber = numbers[rand];
         // Called only after playerNumber is set, since PlayerManager reads it.
         Player.GetComponent<PlayerManager>().GetNumber2();

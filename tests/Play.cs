@@ -32,3 +32,24 @@ public static class Play
         foreach (string command in commands) Assert.DoesNotContain("can't", session.Execute(command));
     }
 }
+
+public static class Steering
+{
+    /// <summary>Steers to a block of the next row above the player: one with the player's number, or one without.</summary>
+    public static void SteerTo(this Session session, bool playersNumber)
+    {
+        GameObject player = session.scene.player;
+        string number = player.GetComponent<PlayerManager>().number.text;
+        Barricade row = session.scene.barricade.GetComponent<Barricade>();
+        GameObject[] blocks = row.playerNumber == number && row.transform.position.y > player.transform.position.y + 0.6f
+            ? row.Blocks : session.scene.barricade2.GetComponent<Barricade2>().Blocks;
+        GameObject block = Array.Find(blocks, each => (each.GetComponent<TextMesh>().text == number) == playersNumber);
+        session.Do($"set GameManagerScript.controller {block.transform.position.x.ToString(System.Globalization.CultureInfo.InvariantCulture)}");
+    }
+
+    /// <summary>Puts a copy of a prefab a little ahead of the player.</summary>
+    public static void PlaceAhead(this Session session, GameObject prefab, float distance = 1f)
+    {
+        UnityEngine.Object.Instantiate(prefab, session.scene.player.transform.position + new Vector3(0, distance, 0), Quaternion.identity);
+    }
+}
