@@ -11,6 +11,14 @@ public static class Play
 {
     public static string NewPrefs() => Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 
+    /// <summary>A new file of saved data holding these values.</summary>
+    public static string Saved(params (string key, int value)[] values)
+    {
+        PlayerPrefs.path = NewPrefs();
+        foreach ((string key, int value) in values) PlayerPrefs.SetInt(key, value);
+        return PlayerPrefs.path;
+    }
+
     /// <summary>A start on the given saved data (a fresh file when none), online, with a fixed seed.</summary>
     public static Session Start(string prefs = null, int seed = 7)
     {
@@ -45,6 +53,14 @@ public static class Steering
             ? row.Blocks : session.scene.barricade2.GetComponent<Barricade2>().Blocks;
         GameObject block = Array.Find(blocks, each => (each.GetComponent<TextMesh>().text == number) == playersNumber);
         session.Do($"set GameManagerScript.controller {block.transform.position.x.ToString(System.Globalization.CultureInfo.InvariantCulture)}");
+    }
+
+    /// <summary>Plays a run into a block without the player's number.</summary>
+    public static void PlayAndCrash(this Session session)
+    {
+        session.Do("tap GameManagerScript.PlayGame");
+        session.SteerTo(playersNumber: false);
+        session.Do("wait 3.5");
     }
 
     /// <summary>Puts a copy of a prefab a little ahead of the player.</summary>

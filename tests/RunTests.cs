@@ -54,13 +54,8 @@ public class RunTests
     [Fact]
     public void ContinueFor100CoinsPutsThePlayerBackAndMovesItAfterTheCountdown()
     {
-        string prefs = Play.NewPrefs();
-        PlayerPrefs.path = prefs;
-        PlayerPrefs.SetInt("_points", 150);
-        Session session = Play.Start(prefs);
-        session.Do("tap GameManagerScript.PlayGame");
-        session.SteerTo(playersNumber: false);
-        session.Do("wait 3.5");
+        Session session = Play.Start(Play.Saved(("_points", 150)));
+        session.PlayAndCrash();
         float crashedAt = session.scene.player.transform.position.y;
 
         session.Do("tap PlayerManager.ContinueButton");

@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 public class StartTests
@@ -6,12 +5,7 @@ public class StartTests
     [Fact]
     public void FirstStepShowsTheMainMenuWithSavedCoinsAndBestScore()
     {
-        string prefs = Play.NewPrefs();
-        PlayerPrefs.path = prefs;
-        PlayerPrefs.SetInt("_points", 120);
-        PlayerPrefs.SetInt("_rec", 7);
-
-        Session session = Play.Start(prefs);
+        Session session = Play.Start(Play.Saved(("_points", 120), ("_rec", 7)));
 
         Assert.True(session.Shown("mainMenu"));
         Assert.False(session.Shown("GameManagerScript.gamePlay"));
