@@ -56,7 +56,8 @@ public class Session
     string Set(string typeAndField, string value)
     {
         string[] parts = typeAndField.Split('.');
-        object control = parts.Length == 2 ? GameScene.Find(parts[0])?.GetType().GetField(parts[1])?.GetValue(GameScene.Find(parts[0])) : null;
+        MonoBehaviour script = parts.Length == 2 ? GameScene.Find(parts[0]) : null;
+        object control = script?.GetType().GetField(parts[1])?.GetValue(script);
         if (control is Toggle toggle && (value == "on" || value == "off")) toggle.isOn = value == "on";
         else if (control is Slider slider && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float number)) slider.value = number;
         else return $"can't set {typeAndField} to {value}: a toggle takes on or off, a slider a number";
