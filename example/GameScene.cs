@@ -61,7 +61,7 @@ public class GameScene
 
         List<GameObject> blocks = new List<GameObject>();
         Barricade row = Row("Barricade", 11.5f, burst, blocks).AddComponent<Barricade>();
-        (row.Player, row.Blocks, row.text, row.numbers, row.scorer) = (player, blocks.ToArray(), Texts(blocks), new[] { "", "", "", "", "" }, Child(row.gameObject, "Barricade scorer", 0, 0));
+        (row.Player, row.Blocks, row.text, row.numbers, row.scorer) = (player, blocks.GetRange(0, 5).ToArray(), Texts(blocks.GetRange(0, 5)), new[] { "", "", "", "", "" }, Child(row.gameObject, "Barricade scorer", 0, 0));
         Barricade2 row2 = Row("Barricade2", 23f, burst, blocks).AddComponent<Barricade2>();
         (row2.Player, row2.Blocks, row2.text, row2.numbers, row2.scorer) = (player, blocks.GetRange(5, 5).ToArray(), Texts(blocks.GetRange(5, 5)), new[] { "", "", "", "", "" }, Child(row2.gameObject, "Barricade2 scorer", 0, 0));
         row.scorer.AddComponent<BoxCollider2D>().size = row2.scorer.AddComponent<BoxCollider2D>().size = new Vector2(5.5f, 0.2f);
