@@ -113,15 +113,15 @@ public class GameScene
         for (int i = 0, steps = Math.Max(1, (int)Math.Round(seconds / StepTime)); i < steps; i++) Engine.Step(StepTime);
     }
 
-    /// <summary>The button wired to a script's public method, made on first use where the scene has none.</summary>
+    /// <summary>
+    /// The button wired to a script's public method, made on first use where the scene has none;
+    /// null where the scene has no such method.
+    /// </summary>
     public Button ButtonFor(string typeAndMethod)
     {
-        if (!buttons.TryGetValue(typeAndMethod, out Button button))
-        {
-            button = new GameObject(typeAndMethod + " button", false).AddComponent<Button>();
-            Wire(button, typeAndMethod);
-        }
-        return button;
+        if (buttons.TryGetValue(typeAndMethod, out Button button)) return button;
+        button = new GameObject(typeAndMethod + " button", false).AddComponent<Button>();
+        return Wire(button, typeAndMethod) ? button : null;
     }
 
     /// <summary>The first script in the scene whose class has that name, or null.</summary>
@@ -137,14 +137,16 @@ public class GameScene
         return null;
     }
 
-    void Wire(Button button, string typeAndMethod)
+    /// <summary>Sets the button's On Click to the public method named Type.Method; false where the scene has none.</summary>
+    bool Wire(Button button, string typeAndMethod)
     {
         string[] parts = typeAndMethod.Split('.');
-        MonoBehaviour script = Find(parts[0]);
+        MonoBehaviour script = parts.Length == 2 ? Find(parts[0]) : null;
         MethodInfo method = script?.GetType().GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public, Type.EmptyTypes);
-        if (method == null) throw new ArgumentException($"no public method {typeAndMethod} in the scene");
+        if (method == null) return false;
         button.onClick = () => method.Invoke(script, null);
         buttons[typeAndMethod] = button;
+        return true;
     }
 
     static GameObject Child(GameObject parent, string name, float x, float y)

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -47,9 +46,9 @@ public class Session
 
     string Tap(string typeAndMethod)
     {
-        string[] parts = typeAndMethod.Split('.');
-        if (parts.Length != 2 || GameScene.Find(parts[0])?.GetType().GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public, Type.EmptyTypes) == null) return $"no button for {typeAndMethod}";
-        scene.ButtonFor(typeAndMethod).Press();
+        Button button = scene.ButtonFor(typeAndMethod);
+        if (button == null) return $"no button for {typeAndMethod}";
+        button.Press();
         return null;
     }
 
