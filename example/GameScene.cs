@@ -65,6 +65,9 @@ public class GameScene
         Barricade2 row2 = Row("Barricade2", 23f, burst, blocks).AddComponent<Barricade2>();
         (row2.Player, row2.Blocks, row2.text, row2.numbers, row2.scorer) = (player, blocks.GetRange(5, 5).ToArray(), Texts(blocks.GetRange(5, 5)), new[] { "", "", "", "", "" }, Child(row2.gameObject, "Barricade2 scorer", 0, 0));
         row.scorer.AddComponent<BoxCollider2D>().size = row2.scorer.AddComponent<BoxCollider2D>().size = new Vector2(5.5f, 0.2f);
+        // The scorer's box sits above the blocks that NewPosTiming raises 1.1 (tops at 1.6) by the player's height,
+        // so a row is scored once the player has passed all of its blocks.
+        row.scorer.GetComponent<BoxCollider2D>().offset = row2.scorer.GetComponent<BoxCollider2D>().offset = new Vector2(0, 2.5f);
         barricade = playerManager.barricade = row.gameObject;
         barricade2 = playerManager.barricade2 = row2.gameObject;
 

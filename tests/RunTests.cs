@@ -25,6 +25,29 @@ public class RunTests
     }
 
     [Fact]
+    public void ARaisedBlockWithThePlayersNumberLetsThePlayerThrough()
+    {
+        for (int seed = 1; ; seed++)
+        {
+            Session session = Play.Start(seed: seed);
+            session.Do("tap GameManagerScript.PlayGame");
+            Barricade row = session.scene.barricade.GetComponent<Barricade>();
+            int index = System.Array.IndexOf(row.numbers, row.playerNumber);
+            if (index != 1 && index != 2) continue;
+            // Blocks 1 and 2 raised 1.1 above the row's line, as NewPosTiming's custom layout does.
+            row.Blocks[1].transform.position += new Vector3(0, 1.1f, 0);
+            row.Blocks[2].transform.position += new Vector3(0, 1.1f, 0);
+            session.SteerTo(playersNumber: true);
+            session.Do("wait 4");
+
+            Assert.False(session.Shown("gameOver"));
+            Assert.Equal(1, session.Get<Score>().score);
+            // Where the next row gave the player the same number again, the raised block proves nothing.
+            if (session.scene.player.GetComponent<PlayerManager>()._number != row.numbers[index]) return;
+        }
+    }
+
+    [Fact]
     public void TheShieldLetsAWrongBlockThrough()
     {
         Session session = Play.Start();
