@@ -82,7 +82,9 @@ public class Session
         return "";
     }
 
-    /// <summary>The screen as text: shown panels, texts, the player, the numbered blocks, lines, sounds.</summary>
+    static readonly string[] Pickups = { "magnet", "x2", "Shield", "bomb" };
+
+    /// <summary>The screen as text: shown panels, texts, the numbered blocks, coins and power-ups, the player, lines, sounds.</summary>
     public string Show()
     {
         List<string> lines = new List<string>
@@ -95,6 +97,7 @@ public class Session
             if (text != null && text.enabled && text.text.Length > 0) lines.Add($"{gameObject.name}: {text.text}");
             TextMesh mesh = gameObject.GetComponent<TextMesh>();
             if (mesh != null && gameObject.CompareTag("ObjectInBarricade")) lines.Add($"{gameObject.name} at {(Vector2)gameObject.transform.position}: {mesh.text}");
+            if (gameObject.GetComponent<Point>() != null || Pickups.Contains(gameObject.tag)) lines.Add($"{gameObject.name} at {(Vector2)gameObject.transform.position}");
         }
         lines.Add($"player at {(Vector2)scene.player.transform.position}, number {scene.player.GetComponent<PlayerManager>().number.text}" + (scene.player.activeSelf ? "" : " (stopped)"));
         lines.Add($"background lines: {UnityEngine.Object.FindObjectsOfType<LineRenderer>().Length}");
