@@ -40,12 +40,12 @@ public class Barricade : MonoBehaviour
         if(obtiznost == 0){
             string number1 = Random.Range(0,10).ToString();
             minNumberGener = int.Parse(number1 + "00");
-            maxNumberGener = int.Parse(number1 + "99");
+            maxNumberGener = int.Parse(number1 + "99") + 1;
         }
         else if(obtiznost == 1){
             string number1 = Random.Range(0,10).ToString();
             minNumberGener = int.Parse(number1 + "000");
-            maxNumberGener = int.Parse(number1 + "999");
+            maxNumberGener = int.Parse(number1 + "999") + 1;
         }
         else{
             string number1 = Random.Range(0,10).ToString();
@@ -53,17 +53,17 @@ public class Barricade : MonoBehaviour
             // klikat 0 gives 70000 to 79999 for a digit of 7.
             if(klikat == 0){
                 minNumberGener = int.Parse(number1 + "0000");
-                maxNumberGener = int.Parse(number1 + "9999");
+                maxNumberGener = int.Parse(number1 + "9999") + 1;
             }
             else if(klikat == 2 || klikat == 3){
                 string number2 = Random.Range(0,10).ToString();
                 minNumberGener = int.Parse(number1 + number2 + "000");
-                maxNumberGener = int.Parse(number1 + number2 + "999");
+                maxNumberGener = int.Parse(number1 + number2 + "999") + 1;
             }
             else{
                 string number2 = Random.Range(10,99).ToString();
                 minNumberGener = int.Parse(number1 + number2 + "00");
-                maxNumberGener = int.Parse(number1 + number2 + "99");
+                maxNumberGener = int.Parse(number1 + number2 + "99") + 1;
             }
         }
     }
@@ -75,9 +75,9 @@ public class Barricade : MonoBehaviour
         for(int i = 0; i < Blocks.Length; i++){
             numbers[i] = Random.Range(minNumberGener, maxNumberGener).ToString();
             text[i].text = numbers[i].ToString();
-            j = Random.Range(0, color.Length-1); 
+            j = Random.Range(0, color.Length); 
             while(usedColor.Contains(color[j])){
-                j = Random.Range(0, color.Length-1);
+                j = Random.Range(0, color.Length);
             }
             Blocks[i].GetComponent<SpriteRenderer>().color = color[j];
             usedColor.Add(color[j]);

@@ -39,12 +39,12 @@ public class Barricade2 : MonoBehaviour
         if(obtiznost == 0){
             string number1 = Random.Range(0,10).ToString();
             minNumberGener = int.Parse(number1 + "00");
-            maxNumberGener = int.Parse(number1 + "99");
+            maxNumberGener = int.Parse(number1 + "99") + 1;
         }
         else if(obtiznost == 1){
             string number1 = Random.Range(0,10).ToString();
             minNumberGener = int.Parse(number1 + "000");
-            maxNumberGener = int.Parse(number1 + "999");
+            maxNumberGener = int.Parse(number1 + "999") + 1;
         }
         else{
             string number1 = Random.Range(0,10).ToString();
@@ -53,17 +53,17 @@ public class Barricade2 : MonoBehaviour
             int klikat = Random.Range(0,5);
             if(klikat == 0){
                 minNumberGener = int.Parse(number1 + "0000");
-                maxNumberGener = int.Parse(number1 + "9999");
+                maxNumberGener = int.Parse(number1 + "9999") + 1;
             }
             else if(klikat == 2 || klikat == 3){
                 string number2 = Random.Range(0,10).ToString();
                 minNumberGener = int.Parse(number1 + number2 + "000");
-                maxNumberGener = int.Parse(number1 + number2 + "999");
+                maxNumberGener = int.Parse(number1 + number2 + "999") + 1;
             }
             else{
                 string number2 = Random.Range(10,99).ToString();
                 minNumberGener = int.Parse(number1 + number2 + "00");
-                maxNumberGener = int.Parse(number1 + number2 + "99");
+                maxNumberGener = int.Parse(number1 + number2 + "99") + 1;
             }
         }
     }
@@ -77,9 +77,9 @@ public class Barricade2 : MonoBehaviour
             text[i].text = numbers[i].ToString();
             // A colour already used in this row is redrawn, which requires more palette entries
             // than blocks.
-            j = Random.Range(0, color.Length-1); 
+            j = Random.Range(0, color.Length); 
             while(usedColor.Contains(color[j])){
-                j = Random.Range(0, color.Length-1);
+                j = Random.Range(0, color.Length);
             }
             Blocks[i].GetComponent<SpriteRenderer>().color = color[j];
             usedColor.Add(color[j]);

@@ -379,9 +379,8 @@ public class PlayerManager : MonoBehaviour
 		backX2.SetBool("magnetBack", true);
 		backX2.SetBool("x2Back", true);
 
-		// The button is enabled with any coin at all, though ContinueButton does nothing below
-		// 100.
-		if (gameManager.GetComponent<PointsSystem>().globalPoints >= 1)
+		// The button is enabled only when the coins pay for a continue (100).
+		if (gameManager.GetComponent<PointsSystem>().globalPoints >= 100)
 		{
 			continueButton.interactable = true;
 		}
@@ -448,16 +447,16 @@ public class PlayerManager : MonoBehaviour
 		backX2.SetBool("x2", false);
 		backX2.SetBool("magnet", true);
 
-		StartCoroutine(MagnetTime());
+		StartCoroutine("MagnetTime");
 
 		// Picking up the same power-up while active restarts its timer and full bar;
-		// StopAllCoroutines also cancels the one started just above.
+		// StopCoroutine also cancels the one started just above, but no other power-up's.
 		if (_magnetcooldown == true)
 		{
 			magnettimerCooldown = magnetTimeleft;
 			x2Cooldown.fillAmount = 1;
-			StopAllCoroutines();
-			StartCoroutine(MagnetTime());
+			StopCoroutine("MagnetTime");
+			StartCoroutine("MagnetTime");
 		}
 		_magnetcooldown = true;
 	}
@@ -489,14 +488,14 @@ public class PlayerManager : MonoBehaviour
 		backX2.SetBool("x2", false);
 		backX2.SetBool("magnet", true);
 
-		StartCoroutine(ShieldTime());
+		StartCoroutine("ShieldTime");
 
 		if (_shieldcooldown == true)
 		{
 			shieldtimerCooldown = shieldTimeleft;
 			x2Cooldown.fillAmount = 1;
-			StopAllCoroutines();
-			StartCoroutine(ShieldTime());
+			StopCoroutine("ShieldTime");
+			StartCoroutine("ShieldTime");
 		}
 		_shieldcooldown = true;
 	}
@@ -527,14 +526,14 @@ public class PlayerManager : MonoBehaviour
 		backX2.SetBool("x2", true);
 		backX2.SetBool("magnet", false);
 
-		StartCoroutine(X2Time());
+		StartCoroutine("X2Time");
 
 		if (_x2cooldown == true)
 		{
 			x2timerCooldown = scoreTimeleft;
 			x2Cooldown.fillAmount = 1;
-			StopAllCoroutines();
-			StartCoroutine(X2Time());
+			StopCoroutine("X2Time");
+			StartCoroutine("X2Time");
 		}
 		_x2cooldown = true;
 	}
@@ -595,7 +594,7 @@ public class PlayerManager : MonoBehaviour
 
 		this.magneticField.SetActive(false);
 
-		backX2.SetBool("x2back", false);
+		backX2.SetBool("x2Back", false);
 		backX2.SetBool("magnetBack", true);
 		backX2.SetBool("magnet", false);
 		yield return new WaitForSeconds(1f);
@@ -610,7 +609,7 @@ public class PlayerManager : MonoBehaviour
 		gameObject.GetComponent<PlayerController>().shield = false;
 		this.shieldEffect.SetActive(false);
 
-		backX2.SetBool("x2back", false);
+		backX2.SetBool("x2Back", false);
 		backX2.SetBool("magnetBack", true);
 		backX2.SetBool("magnet", false);
 		yield return new WaitForSeconds(1f);

@@ -29,6 +29,16 @@ public class VideoScript : MonoBehaviour {
         rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
     }
 
+    // The shared instance outlives this object, so its handlers are taken off again.
+    void OnDestroy()
+    {
+        rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+        rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+        rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted;
+        rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
+    }
+
     public void StartAdMenu()
     {
         RequestRewardBasedVideo();
@@ -48,11 +58,12 @@ public class VideoScript : MonoBehaviour {
 
     void Update()
     {
-        // Polls every frame. debug is cleared on start, reward, close, cancel or giving up, which
-        // stops repeated Show calls.
+        // Polls every frame. debug is cleared on show, start, reward, close, cancel or giving up,
+        // which stops repeated Show calls.
         if (rewardBasedVideo.IsLoaded()&&debug)
         {
             rewardBasedVideo.Show();
+            debug = false;
         }
 
         // Escape is the Android back key; it cancels the wait.
@@ -82,7 +93,9 @@ public class VideoScript : MonoBehaviour {
     public void HandleRewardBasedVideoFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
         // Up to three reloads after a failure, so four requests in all before the error shows.
-        // Success, start, close and cancel reset the count.
+        // Success, start, close, cancel and giving up reset the count; after a cancel a failure
+        // is dropped.
+        if (!debug) return;
         if (pokus<3)
         {
             RequestRewardBasedVideo();
@@ -95,6 +108,7 @@ public class VideoScript : MonoBehaviour {
             StartCoroutine(CloseError());
             // Clearing debug stops a late load from being shown.
             debug = false;
+            pokus = 0;
         }
     }
 

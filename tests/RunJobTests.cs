@@ -93,6 +93,51 @@ public class RunJobTests
     }
 
     [Fact]
+    public void APowerUpPickedUpAgainLeavesTheOtherPowerUpsTimersRunning()
+    {
+        // A long shield, then a magnet picked up twice: the shield still ends on time.
+        Session session = InTheLastSecondOfX2(Play.Saved(("ShieldTimer", 15)));
+        Generator generator = session.Get<Generator>();
+        Pick(session, (generator.shield, "0.9"), (generator.x2Score, "6.1"), (generator.magnet, "0.8"), (generator.magnet, "7"));
+        Assert.False(session.Get<PlayerController>().shield);
+
+        // A magnet, then a shield picked up twice: the magnet's end still lets power-ups onto the lane.
+        session = InTheLastSecondOfX2(null);
+        generator = session.Get<Generator>();
+        Pick(session, (generator.magnet, "0.9"));
+        session.SteerTo(playersNumber: true);
+        Pick(session, (generator.x2Score, "2.2"));
+        session.SteerTo(playersNumber: true);
+        Pick(session, (generator.shield, "3.9"), (generator.shield, "0.9"), (generator.shield, "2"));
+        Assert.True(generator.enable);
+    }
+
+    /// <summary>
+    /// A run whose x2 has reached its last second, when the generator lets pickups onto the lane
+    /// again; each pickup after it comes in such a second of an earlier power-up.
+    /// </summary>
+    static Session InTheLastSecondOfX2(string prefs)
+    {
+        Session session = Play.Start(prefs);
+        session.Do("tap GameManagerScript.PlayGame");
+        session.SteerTo(playersNumber: true);
+        Pick(session, (session.Get<Generator>().x2Score, "3.4"));
+        session.SteerTo(playersNumber: true);
+        session.Do("wait 2.8");
+        return session;
+    }
+
+    /// <summary>Puts each pickup just ahead of the player, then lets the given seconds pass.</summary>
+    static void Pick(Session session, params (GameObject pickup, string then)[] pickups)
+    {
+        foreach ((GameObject pickup, string then) in pickups)
+        {
+            session.PlaceAhead(pickup, 0.5f);
+            session.Do("wait 0.1", "wait " + then);
+        }
+    }
+
+    [Fact]
     public void TheBombHidesTheBlocksWithinEightUnitsAndTheRowIsPassed()
     {
         Session session = Play.Start();
@@ -141,19 +186,19 @@ public class RunJobTests
             session.Do("wait 0.02");
             Assert.Equal((min, max), (row.minNumberGener, row.maxNumberGener));
         }
-        foreach ((int score, int span, float speed) in new[] { (12, 99, 4f), (16, 999, 3.8f) })
+        foreach ((int score, int span, float speed) in new[] { (12, 100, 4f), (16, 1000, 3.8f) })
         {
             session.Get<Score>().score = score;
             session.Do("wait 0.02");
             Assert.Equal(span, row.maxNumberGener - row.minNumberGener);
-            Assert.Equal(0, row.minNumberGener % (span + 1));
+            Assert.Equal(0, row.minNumberGener % span);
             Assert.Equal(speed, session.Get<PlayerController>().speed);
         }
         session.Get<Score>().score = 17;
         for (int i = 0; i < 20; i++)
         {
             session.Do("wait 0.02");
-            Assert.Contains(row.maxNumberGener - row.minNumberGener, new[] { 99, 999, 9999 });
+            Assert.Contains(row.maxNumberGener - row.minNumberGener, new[] { 100, 1000, 10000 });
             Assert.Equal(3.5f, session.Get<PlayerController>().speed);
         }
     }

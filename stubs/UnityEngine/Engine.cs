@@ -14,6 +14,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
+            public string name;
             public double at;
             public int frame;
         }
@@ -93,14 +94,16 @@ namespace UnityEngine
             }
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body, string name = null)
         {
-            Routine routine = new Routine { owner = owner, body = body };
+            Routine routine = new Routine { owner = owner, body = body, name = name };
             routines.Add(routine);
             Advance(routine);
         }
 
         internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(routine => routine.owner == owner);
+
+        internal static void StopCoroutines(MonoBehaviour owner, string name) => routines.RemoveAll(routine => routine.owner == owner && routine.name == name);
 
         internal static void StopCoroutines(GameObject gameObject) => routines.RemoveAll(routine => routine.owner.gameObject == gameObject);
 

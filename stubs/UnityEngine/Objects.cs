@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -148,6 +149,15 @@ namespace UnityEngine
         {
             if (gameObject.activeInHierarchy) Engine.StartCoroutine(this, routine);
         }
+
+        /// <summary>Starts the named method's coroutine, which only StopCoroutine with the same name stops.</summary>
+        public void StartCoroutine(string methodName)
+        {
+            IEnumerator routine = (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null);
+            if (gameObject.activeInHierarchy) Engine.StartCoroutine(this, routine, methodName);
+        }
+
+        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
 
         public void StopAllCoroutines() => Engine.StopCoroutines(this);
 

@@ -59,20 +59,8 @@ namespace UnityEngine
 
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 
-        /// <summary>Turns the direction and scales the length from a to b by t (0 to 1).</summary>
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Math.Clamp(t, 0f, 1f);
-            float lengthA = a.magnitude, lengthB = b.magnitude;
-            float length = lengthA + (lengthB - lengthA) * t;
-            if (lengthA == 0 || lengthB == 0) return a + (b - a) * t;
-            Vector3 from = a * (1 / lengthA), to = b * (1 / lengthB);
-            double angle = Math.Acos(Math.Clamp(from.x * to.x + from.y * to.y + from.z * to.z, -1f, 1f));
-            if (angle < 1e-5) return from * length;
-            double sin = Math.Sin(angle);
-            Vector3 direction = from * (float)(Math.Sin((1 - t) * angle) / sin) + to * (float)(Math.Sin(t * angle) / sin);
-            return direction * length;
-        }
+        /// <summary>The point the share t (0 to 1) of the way from a to b.</summary>
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
 
         public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
