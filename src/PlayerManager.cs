@@ -356,7 +356,7 @@ public class PlayerManager : MonoBehaviour
 		if (this.gameManager.GetComponent<PointsSystem>().globalPoints >= 100)
 		{
 			this.gameManager.GetComponent<PointsSystem>().globalPoints = this.gameManager.GetComponent<PointsSystem>().globalPoints - 100;
-			this.gameManager.GetComponent<PointsSystem>().ToString();
+			this.gameManager.GetComponent<PointsSystem>().PointsUpdate();
 			PlayerPrefs.SetInt("_points", this.gameManager.GetComponent<PointsSystem>().globalPoints);
 			this.gameManager.GetComponent<GameManagerScript>().Continue();
 		}

@@ -42,7 +42,7 @@ public class PointsSystem : MonoBehaviour
 
 	{
 		globalPoints = PlayerPrefs.GetInt("_points");
-		ToString();
+		PointsUpdate();
 	}
 
 
@@ -58,7 +58,7 @@ public class PointsSystem : MonoBehaviour
 
 		// Saved on every pickup, so collected coins survive quitting mid-round.
 		PlayerPrefs.SetInt("_points", globalPoints);
-		ToString();
+		PointsUpdate();
 
 	}
 
@@ -68,7 +68,7 @@ public class PointsSystem : MonoBehaviour
 	/// Writes globalPoints to saved data and reads it back before updating every coin label, so
 	/// labels always show the stored total.
 	/// </summary>
-	public void ToString()
+	public void PointsUpdate()
 
 	{
 		PlayerPrefs.SetInt("_points", globalPoints);
@@ -89,7 +89,7 @@ public class PointsSystem : MonoBehaviour
 		points = 0;
 
 		globalPoints = PlayerPrefs.GetInt("_points");
-		ToString();
+		PointsUpdate();
 	}
 
 
@@ -106,6 +106,6 @@ public class PointsSystem : MonoBehaviour
 
 
 
-		this.ToString();
+		this.PointsUpdate();
 	}
 }

@@ -115,7 +115,7 @@ public class Shop : MonoBehaviour
 
     private void ShopInit()
     {
-        gameObject.GetComponent<PointsSystem>().ToString();
+        gameObject.GetComponent<PointsSystem>().PointsUpdate();
         // Unset keys read as 0 (locked). ShopInit only unlocks views; it never switches an owned
         // skin back to locked.
         item1 = PlayerPrefs.GetInt("_item1");
@@ -236,7 +236,7 @@ public class Shop : MonoBehaviour
         if (gameObject.GetComponent<PointsSystem>().globalPoints >= 200)
         {
             gameObject.GetComponent<PointsSystem>().globalPoints -= 200;
-            gameObject.GetComponent<PointsSystem>().ToString();
+            gameObject.GetComponent<PointsSystem>().PointsUpdate();
             item1 = 1;
             PlayerPrefs.SetInt("_item1", item1);
             gameObject.GetComponent<ChallengeSystem>().ShopIncrement();
@@ -256,7 +256,7 @@ public class Shop : MonoBehaviour
         if (gameObject.GetComponent<PointsSystem>().globalPoints >= 200)
         {
             gameObject.GetComponent<PointsSystem>().globalPoints -= 200;
-            gameObject.GetComponent<PointsSystem>().ToString();
+            gameObject.GetComponent<PointsSystem>().PointsUpdate();
             item2 = 1;
             PlayerPrefs.SetInt("_item2", item2);
             gameObject.GetComponent<ChallengeSystem>().ShopIncrement();
@@ -274,7 +274,7 @@ public class Shop : MonoBehaviour
         if (gameObject.GetComponent<PointsSystem>().globalPoints >= 200)
         {
             gameObject.GetComponent<PointsSystem>().globalPoints -= 200;
-            gameObject.GetComponent<PointsSystem>().ToString();
+            gameObject.GetComponent<PointsSystem>().PointsUpdate();
             item3 = 1;
             PlayerPrefs.SetInt("_item3", item3);
             gameObject.GetComponent<ChallengeSystem>().ShopIncrement();
@@ -291,7 +291,7 @@ public class Shop : MonoBehaviour
         if (gameObject.GetComponent<PointsSystem>().globalPoints >= 200)
         {
             gameObject.GetComponent<PointsSystem>().globalPoints -= 200;
-            gameObject.GetComponent<PointsSystem>().ToString();
+            gameObject.GetComponent<PointsSystem>().PointsUpdate();
             item4 = 1;
             PlayerPrefs.SetInt("_item4", item4);
             gameObject.GetComponent<ChallengeSystem>().ShopIncrement();
@@ -308,7 +308,7 @@ public class Shop : MonoBehaviour
         if (gameObject.GetComponent<PointsSystem>().globalPoints >= 200)
         {
             gameObject.GetComponent<PointsSystem>().globalPoints -= 200;
-            gameObject.GetComponent<PointsSystem>().ToString();
+            gameObject.GetComponent<PointsSystem>().PointsUpdate();
             item5 = 1;
             PlayerPrefs.SetInt("_item5", item5);
             gameObject.GetComponent<ChallengeSystem>().ShopIncrement();
@@ -325,7 +325,7 @@ public class Shop : MonoBehaviour
         if (gameObject.GetComponent<PointsSystem>().globalPoints >= 200)
         {
             gameObject.GetComponent<PointsSystem>().globalPoints -= 200;
-            gameObject.GetComponent<PointsSystem>().ToString();
+            gameObject.GetComponent<PointsSystem>().PointsUpdate();
             item6 = 1;
             PlayerPrefs.SetInt("_item6", item6);
             gameObject.GetComponent<ChallengeSystem>().ShopIncrement();
@@ -342,7 +342,7 @@ public class Shop : MonoBehaviour
         if (gameObject.GetComponent<PointsSystem>().globalPoints >= 200)
         {
             gameObject.GetComponent<PointsSystem>().globalPoints -= 200;
-            gameObject.GetComponent<PointsSystem>().ToString();
+            gameObject.GetComponent<PointsSystem>().PointsUpdate();
             item7 = 1;
             PlayerPrefs.SetInt("_item7", item7);
             gameObject.GetComponent<ChallengeSystem>().ShopIncrement();
@@ -359,7 +359,7 @@ public class Shop : MonoBehaviour
         if (gameObject.GetComponent<PointsSystem>().globalPoints >= 200)
         {
             gameObject.GetComponent<PointsSystem>().globalPoints -= 200;
-            gameObject.GetComponent<PointsSystem>().ToString();
+            gameObject.GetComponent<PointsSystem>().PointsUpdate();
             item8 = 1;
             PlayerPrefs.SetInt("_item8", item8);
             gameObject.GetComponent<ChallengeSystem>().ShopIncrement();

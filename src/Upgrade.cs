@@ -59,7 +59,7 @@ public class Upgrade : MonoBehaviour {
         if (gameObject.GetComponent<PointsSystem>().globalPoints >= magnetCost && magnetLevel <= 4)
         {
             gameObject.GetComponent<PointsSystem>().globalPoints -= magnetCost;
-            gameObject.GetComponent<PointsSystem>().ToString();
+            gameObject.GetComponent<PointsSystem>().PointsUpdate();
             // Prices run 250, 500, 1000, 2000, so 3750 in all. After the final purchase the stored
             // price becomes 4000, which is never charged.
             magnetCost = magnetCost + magnetCost;
@@ -138,7 +138,7 @@ public class Upgrade : MonoBehaviour {
         if (gameObject.GetComponent<PointsSystem>().globalPoints >= scoreCost && scoreLevel <= 4)
         {
             gameObject.GetComponent<PointsSystem>().globalPoints -= scoreCost;
-            gameObject.GetComponent<PointsSystem>().ToString();
+            gameObject.GetComponent<PointsSystem>().PointsUpdate();
             scoreCost = scoreCost + scoreCost;
             scoreLevel++;
             PlayerPrefs.SetInt("ScoreCost", scoreCost);
@@ -210,7 +210,7 @@ public class Upgrade : MonoBehaviour {
         if (gameObject.GetComponent<PointsSystem>().globalPoints >= shieldCost && shieldLevel <= 4)
         {
             gameObject.GetComponent<PointsSystem>().globalPoints -= shieldCost;
-            gameObject.GetComponent<PointsSystem>().ToString();
+            gameObject.GetComponent<PointsSystem>().PointsUpdate();
             shieldCost = shieldCost + shieldCost;
             shieldLevel++;
             PlayerPrefs.SetInt("ShieldCost", shieldCost);

@@ -146,7 +146,7 @@ public class VideoScript : MonoBehaviour {
         if (typOdmeny)
         {
             gameObject.GetComponent<PointsSystem>().globalPoints += 25;
-            gameObject.GetComponent<PointsSystem>().ToString();
+            gameObject.GetComponent<PointsSystem>().PointsUpdate();
         }
         else
         {
