@@ -40,7 +40,7 @@ public class GameManagerScript : MonoBehaviour {
             _go.GetComponent<AudioSource>().PlayOneShot(hitGo);
         }
     }
-    public void secondColl()
+    public void CoinSound()
     {
         if (soundOn)
         {

@@ -78,7 +78,7 @@ public class PlayerController : MonoBehaviour
         {
             playerManager.gameManager.GetComponent<PointsSystem>().IncreasePoints();
             playerManager.gameManager.GetComponent<ChallengeSystem>().CoinsIncrement();
-            playerManager.gameManager.GetComponent<GameManagerScript>().secondColl();
+            playerManager.gameManager.GetComponent<GameManagerScript>().CoinSound();
             Destroy(collision.gameObject);
         }
         else if (collision.CompareTag("magnet") || collision.CompareTag("x2") || collision.CompareTag("Shield") || collision.CompareTag("bomb"))

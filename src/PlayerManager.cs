@@ -51,7 +51,7 @@ public class PlayerManager : MonoBehaviour
 	private float shieldtimerCooldown = 6f;
 	private float magnettimerCooldown = 9f;
 
-	private bool _gameOver;
+	private bool _continueCountdown;
 
 
 	public bool continueFree;
@@ -106,7 +106,7 @@ public class PlayerManager : MonoBehaviour
 		}
 		#endregion
 
-		_gameOver = false;
+		_continueCountdown = false;
 		controlls.SetActive(true);
 		magneticField.SetActive(false);
 		number.text = string.Empty;
@@ -214,8 +214,8 @@ public class PlayerManager : MonoBehaviour
 			// whatever value it already has.
 			playerSpeed = 4.0f;
 			// While the continue countdown runs, speed must stay 0, so no band overwrites it until
-			// TimeToContinue clears _gameOver.
-			if (_gameOver != true)
+			// TimeToContinue clears _continueCountdown.
+			if (_continueCountdown != true)
 			{
 				base.gameObject.GetComponent<PlayerController>().speed = playerSpeed;
 			}
@@ -231,7 +231,7 @@ public class PlayerManager : MonoBehaviour
 			barricade.GetComponent<Barricade>().minNumberGener = 0;
 			barricade2.GetComponent<Barricade2>().minNumberGener = 0;
 			barricade2.GetComponent<Barricade2>().maxNumberGener = 99;
-			if (_gameOver != true)
+			if (_continueCountdown != true)
 			{
 				base.gameObject.GetComponent<PlayerController>().speed = playerSpeed;
 			}
@@ -246,7 +246,7 @@ public class PlayerManager : MonoBehaviour
 			barricade.GetComponent<Barricade>().maxNumberGener = 1000;
 			barricade2.GetComponent<Barricade2>().minNumberGener = 20;
 			barricade2.GetComponent<Barricade2>().maxNumberGener = 1000;
-			if (_gameOver != true)
+			if (_continueCountdown != true)
 			{
 				base.gameObject.GetComponent<PlayerController>().speed = playerSpeed;
 			}
@@ -269,7 +269,7 @@ public class PlayerManager : MonoBehaviour
 			barricade2.GetComponent<Barricade2>().spawninCustomModel2 = true;
 			#endregion
 
-			if (_gameOver != true)
+			if (_continueCountdown != true)
 			{
 				base.gameObject.GetComponent<PlayerController>().speed = playerSpeed;
 			}
@@ -289,7 +289,7 @@ public class PlayerManager : MonoBehaviour
 			barricade2.GetComponent<Barricade2>().spawninCustomModel2 = true;
 			#endregion
 
-			if (_gameOver != true)
+			if (_continueCountdown != true)
 			{
 				base.gameObject.GetComponent<PlayerController>().speed = playerSpeed;
 			}
@@ -309,7 +309,7 @@ public class PlayerManager : MonoBehaviour
 			barricade2.GetComponent<Barricade2>().spawninCustomModel2 = true;
 			#endregion
 
-			if (_gameOver != true)
+			if (_continueCountdown != true)
 			{
 				base.gameObject.GetComponent<PlayerController>().speed = playerSpeed;
 			}
@@ -330,7 +330,7 @@ public class PlayerManager : MonoBehaviour
 		backX2.SetBool("magnetBack", true);
 		backX2.SetBool("x2Back", true);
 
-		_gameOver = false;
+		_continueCountdown = false;
 
 		controlls.SetActive(true);
 
@@ -404,8 +404,7 @@ public class PlayerManager : MonoBehaviour
 		controlls.SetActive(true);
 
 		base.gameObject.SetActive(true);
-		// _gameOver here holds speed at 0 for the countdown rather than marking a lost game.
-		_gameOver = true;
+		_continueCountdown = true;
 		base.gameObject.GetComponent<PlayerController>().speed = 0f;
 
 
@@ -624,7 +623,7 @@ public class PlayerManager : MonoBehaviour
 	{
 
 		yield return new WaitForSeconds(3.0f);
-		_gameOver = false;
+		_continueCountdown = false;
 		gameObject.GetComponent<PlayerController>().speed = playerSpeed;
 		StartCoroutine(ContinueCollider());
 	}

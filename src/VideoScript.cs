@@ -10,9 +10,9 @@ public class VideoScript : MonoBehaviour {
     public GameObject player,loading,error,rewarded,notenought;
     private RewardBasedVideoAd rewardBasedVideo;
     /// <summary>
-    /// typOdmeny true means the menu reward. debug true means a show is still wanted.
+    /// typOdmeny true means the menu reward.
     /// </summary>
-    private bool typOdmeny, debug;
+    private bool typOdmeny, showWanted;
     private int pokus;
 
 
@@ -45,7 +45,7 @@ public class VideoScript : MonoBehaviour {
         notenought.SetActive(false);
         loading.SetActive(true);
         typOdmeny = true;
-        debug = true;
+        showWanted = true;
     }
 
     public void StartAdGO()
@@ -53,21 +53,21 @@ public class VideoScript : MonoBehaviour {
         RequestRewardBasedVideo();
         loading.SetActive(true);
         typOdmeny = false;
-        debug = true;
+        showWanted = true;
     }
 
     void Update()
     {
-        // Polls every frame. debug is cleared on show, start, reward, close, cancel or giving up,
+        // Polls every frame. showWanted is cleared on show, start, reward, close, cancel or giving up,
         // which stops repeated Show calls.
-        if (rewardBasedVideo.IsLoaded()&&debug)
+        if (rewardBasedVideo.IsLoaded()&&showWanted)
         {
             rewardBasedVideo.Show();
-            debug = false;
+            showWanted = false;
         }
 
         // Escape is the Android back key; it cancels the wait.
-        if (Input.GetKeyDown(KeyCode.Escape) && debug)
+        if (Input.GetKeyDown(KeyCode.Escape) && showWanted)
         {
             StopLoading();
         }
@@ -95,7 +95,7 @@ public class VideoScript : MonoBehaviour {
         // Up to three reloads after a failure, so four requests in all before the error shows.
         // Success, start, close, cancel and giving up reset the count; after a cancel a failure
         // is dropped.
-        if (!debug) return;
+        if (!showWanted) return;
         if (pokus<3)
         {
             RequestRewardBasedVideo();
@@ -106,8 +106,8 @@ public class VideoScript : MonoBehaviour {
             loading.SetActive(false);
             error.SetActive(true);
             StartCoroutine(CloseError());
-            // Clearing debug stops a late load from being shown.
-            debug = false;
+            // Clearing showWanted stops a late load from being shown.
+            showWanted = false;
             pokus = 0;
         }
     }
@@ -120,7 +120,7 @@ public class VideoScript : MonoBehaviour {
 
     public void StopLoading()
     {
-        debug = false;
+        showWanted = false;
         pokus = 0;
         loading.SetActive(false);
         error.SetActive(false);
@@ -129,19 +129,19 @@ public class VideoScript : MonoBehaviour {
     public void HandleRewardBasedVideoStarted(object sender, System.EventArgs args)
     {
         pokus = 0;
-        debug = false;
+        showWanted = false;
     }
 
     public void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)
     {
         pokus = 0;
-        debug = false;
+        showWanted = false;
     }
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
         pokus = 0;
-        debug = false;
+        showWanted = false;
         // Uses the type set by the most recent StartAdMenu or StartAdGO call.
         if (typOdmeny)
         {
