@@ -74,7 +74,7 @@ public class Barricade : MonoBehaviour
         int j = 0;
         for(int i = 0; i < Blocks.Length; i++){
             numbers[i] = Random.Range(minNumberGener, maxNumberGener).ToString();
-            text[i].text = numbers[i].ToString();
+            text[i].text = numbers[i];
             j = Random.Range(0, color.Length); 
             while(usedColor.Contains(color[j])){
                 j = Random.Range(0, color.Length);

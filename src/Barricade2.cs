@@ -74,7 +74,7 @@ public class Barricade2 : MonoBehaviour
         int j = 0;
         for(int i = 0; i < Blocks.Length; i++){
             numbers[i] = Random.Range(minNumberGener, maxNumberGener).ToString();
-            text[i].text = numbers[i].ToString();
+            text[i].text = numbers[i];
             // A colour already used in this row is redrawn, which requires more palette entries
             // than blocks.
             j = Random.Range(0, color.Length); 

@@ -164,7 +164,7 @@ public class ChallengeSystem : MonoBehaviour
                 // Numbers 1 to 6 tell the kinds apart: 1 score, 2 power-ups, 3 revives, 4 games
                 // played, 5 coins, 6 shop.
                 challengeType.text = 6.ToString();
-                scoreDialogText.text = ($"Buy items or upgrade {targetShop} {"times"}").ToString();
+                scoreDialogText.text = $"Buy items or upgrade {targetShop} times";
                 StartCoroutine(DialogTimeLeft());
             }
             shop = 0;
@@ -194,7 +194,7 @@ public class ChallengeSystem : MonoBehaviour
             {
                 scoreDialog.SetActive(true);
                 challengeType.text = 5.ToString();
-                scoreDialogText.text = ($"Collect {targetCoins} {"points"}").ToString();
+                scoreDialogText.text = $"Collect {targetCoins} points";
                 StartCoroutine(DialogTimeLeft());
             }
             coins = 0;
@@ -224,7 +224,7 @@ public class ChallengeSystem : MonoBehaviour
             {
                 scoreDialog.SetActive(true);
                 challengeType.text = 1.ToString();
-                scoreDialogText.text = ($"Score {targetScore} {"points"}").ToString();
+                scoreDialogText.text = $"Score {targetScore} points";
                 StartCoroutine(DialogTimeLeft());
             }
             // The total restarts at 0, so a finishing total of 101 does not carry its extra point
@@ -255,7 +255,7 @@ public class ChallengeSystem : MonoBehaviour
             {
                 scoreDialog.SetActive(true);
                 challengeType.text = 2.ToString();
-                scoreDialogText.text = ($"Collect {targetPowerUps} {"power up items"}").ToString();
+                scoreDialogText.text = $"Collect {targetPowerUps} power up items";
                 StartCoroutine(DialogTimeLeft());
             }
             powerups = 0;
@@ -284,7 +284,7 @@ public class ChallengeSystem : MonoBehaviour
             {
                 scoreDialog.SetActive(true);
                 challengeType.text = 3.ToString();
-                scoreDialogText.text = ($"Revive {targetRevives} {"times"}").ToString();
+                scoreDialogText.text = $"Revive {targetRevives} times";
                 StartCoroutine(DialogTimeLeft());
             }
             revives = 0;
@@ -313,7 +313,7 @@ public class ChallengeSystem : MonoBehaviour
             {
                 scoreDialog.SetActive(true);
                 challengeType.text = 4.ToString();
-                scoreDialogText.text = ($"Play game {targetStarts} {"times"}").ToString();
+                scoreDialogText.text = $"Play game {targetStarts} times";
                 StartCoroutine(DialogTimeLeft());
             }
             starts = 0;
@@ -336,10 +336,10 @@ public class ChallengeSystem : MonoBehaviour
             shop = PlayerPrefs.GetInt("_ShopSum");
             targetShop = PlayerPrefs.GetInt("_TargetShop");
             ShopInBar = PlayerPrefs.GetInt("_Shopbar");
-            ShopText.text = ($"Buy items or upgrade {targetShop} {"times"}").ToString();
+            ShopText.text = $"Buy items or upgrade {targetShop} times";
             ShopInBarText.text = ShopInBar.ToString();
             // Fill is the share of the current tier reached, e.g. 3 of 4 gives 0.75.
-            ShopBar.fillAmount = ((float)shop / (float)targetShop);
+            ShopBar.fillAmount = (float)shop / targetShop;
             // Colours one indicator per finished tier. For example, target 8 means tiers 2, 4 and
             // 6 are done, so indices 0 to 2 turn yellow. At target 22 it colours ten, so
             // ShopIndicators needs at least ten entries.
@@ -351,7 +351,7 @@ public class ChallengeSystem : MonoBehaviour
             // stay in their finished state.
             if (targetShop > 20)
             {
-                ShopText.text = ($"All challenges has been completed").ToString();
+                ShopText.text = "All challenges has been completed";
                 ShopInBarText.enabled = false;
                 ShopBar.enabled = false;
                 shopbarBackground.SetActive(false);
@@ -363,9 +363,9 @@ public class ChallengeSystem : MonoBehaviour
             coins = PlayerPrefs.GetInt("CoinsSum");
             targetCoins = PlayerPrefs.GetInt("TargetCoins");
             CoinsInBar = PlayerPrefs.GetInt("Coinsbar");
-            CoinsText.text = ($"Collect {targetCoins} {"points"}").ToString();
+            CoinsText.text = $"Collect {targetCoins} points";
             CoinsInBarText.text = CoinsInBar.ToString();
-            CoinsBar.fillAmount = ((float)coins / (float)targetCoins);
+            CoinsBar.fillAmount = (float)coins / targetCoins;
             // Target 5000 after the last tier colours four indicators, so CoinsIndicators needs at
             // least four.
             for (int i = 0; i < ((targetCoins / 1000)-1); i++)
@@ -374,7 +374,7 @@ public class ChallengeSystem : MonoBehaviour
             }
             if (targetCoins > 4000)
             {
-                CoinsText.text = ($"All challenges has been completed").ToString();
+                CoinsText.text = "All challenges has been completed";
                 CoinsInBarText.enabled = false;
                 CoinsBar.enabled = false;
                 coinbarBackground.SetActive(false);
@@ -385,9 +385,9 @@ public class ChallengeSystem : MonoBehaviour
             score = PlayerPrefs.GetInt("_ScoreSum_");
             targetScore = PlayerPrefs.GetInt("_TargetScore_");
             scoreInBar = PlayerPrefs.GetInt("_Scorebar_");
-            scoreText.text = ($"Score {targetScore} {"points"}").ToString();
+            scoreText.text = $"Score {targetScore} points";
             scoreInBarText.text = scoreInBar.ToString();
-            scoreBar.fillAmount = ((float)score / (float)targetScore);
+            scoreBar.fillAmount = (float)score / targetScore;
             // Target 300 colours two indicators. Target 500 colours four, so scoreIndicators needs
             // at least four.
             for (int i = 0; i < ((targetScore / 100)-1); i++)
@@ -397,7 +397,7 @@ public class ChallengeSystem : MonoBehaviour
             if (targetScore > 400)
             {
                 
-                scoreText.text = ($"All challenges has been completed").ToString();
+                scoreText.text = "All challenges has been completed";
                 scoreInBarText.enabled = false;
                 scoreBar.enabled = false;
                 scorebarBackground.SetActive(false);
@@ -408,9 +408,9 @@ public class ChallengeSystem : MonoBehaviour
             powerups = PlayerPrefs.GetInt("PowerUpsSum");
             powerupsInBar = PlayerPrefs.GetInt("Powerupsbar");
             targetPowerUps = PlayerPrefs.GetInt("TargetPowerUps");
-            powerupText.text = ($"Collect {targetPowerUps} {"power up items"}").ToString();
+            powerupText.text = $"Collect {targetPowerUps} power up items";
             powerupsInBarText.text = powerupsInBar.ToString();
-            powerupBar.fillAmount = ((float)powerups / (float)targetPowerUps);
+            powerupBar.fillAmount = (float)powerups / targetPowerUps;
             // Target 100 after the last tier colours four indicators, so powerupIndicators needs
             // at least four.
             for (int i = 0; i < ((targetPowerUps / 20) - 1); i++)
@@ -419,7 +419,7 @@ public class ChallengeSystem : MonoBehaviour
             }
             if (targetPowerUps > 80)
             {
-                powerupText.text = ($"All challenges has been completed").ToString();
+                powerupText.text = "All challenges has been completed";
                 powerupsInBarText.enabled = false;
                 powerupBar.enabled = false;
                 powerupbarBackground.SetActive(false);
@@ -430,9 +430,9 @@ public class ChallengeSystem : MonoBehaviour
             revives = PlayerPrefs.GetInt("RevivevsSum");
             revivesInBar = PlayerPrefs.GetInt("Revivevsbar");
             targetRevives = PlayerPrefs.GetInt("TargetRevives");
-            revivevsText.text = ($"Revive {targetRevives} {"times"}").ToString();
-            revivesInBarText.text = (revivesInBar).ToString();
-            revivesBar.fillAmount = ((float)revives / (float)targetRevives);
+            revivevsText.text = $"Revive {targetRevives} times";
+            revivesInBarText.text = revivesInBar.ToString();
+            revivesBar.fillAmount = (float)revives / targetRevives;
             // Target 100 after the last tier colours four indicators, so revivesIndicators needs
             // at least four.
             for (int i = 0; i < ((targetRevives / 20) - 1); i++)
@@ -441,7 +441,7 @@ public class ChallengeSystem : MonoBehaviour
             }
             if (targetRevives > 80)
             {
-                revivevsText.text = ($"All challenges has been completed").ToString();
+                revivevsText.text = "All challenges has been completed";
                 revivesInBarText.enabled = false;
                 revivesBar.enabled = false;
                 revivebarBackground.SetActive(false);
@@ -452,9 +452,9 @@ public class ChallengeSystem : MonoBehaviour
             starts = PlayerPrefs.GetInt("StartsSum");
             startsInBar = PlayerPrefs.GetInt("Startsbar");
             targetStarts = PlayerPrefs.GetInt("TargetStarts");
-            startText.text = ($"Play game {targetStarts} {"times"}").ToString();
-            startInBarText.text = (startsInBar).ToString();
-            startBar.fillAmount = ((float)starts / (float)targetStarts);
+            startText.text = $"Play game {targetStarts} times";
+            startInBarText.text = startsInBar.ToString();
+            startBar.fillAmount = (float)starts / targetStarts;
             // Target 150 after the last tier colours four indicators, so startIndicators needs at
             // least four.
             for (int i = 0; i < ((targetStarts / 30) - 1); i++)
@@ -463,7 +463,7 @@ public class ChallengeSystem : MonoBehaviour
             }
             if (targetStarts > 120)
             {
-                startText.text = ($"All challenges has been completed").ToString();
+                startText.text = "All challenges has been completed";
                 startInBarText.enabled = false;
                 startBar.enabled = false;
                 startbarBackground.SetActive(false);

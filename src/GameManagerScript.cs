@@ -108,7 +108,7 @@ public class GameManagerScript : MonoBehaviour {
         barricade2.GetComponent<Barricade2>().Restart();
 
         isGame = false;
-        player.GetComponent<PlayerManager>().number.text = string.Empty.ToString();
+        player.GetComponent<PlayerManager>().number.text = string.Empty;
     }
 
     public void PlayGame()

@@ -437,10 +437,6 @@ public class PlayerManager : MonoBehaviour
 		shieldIcon.SetActive(false);
 		magnetIcon.SetActive(true);
 
-		Vector3 playerPos = this.gameObject.transform.position;
-		playerPos.y = playerPos.y += 0.5f;
-		playerPos.z = playerPos.z += 5f;
-
 		backX2.SetBool("magnetBack", false);
 		backX2.SetBool("x2Back", false);
 		backX2.SetBool("x2", false);
@@ -478,10 +474,6 @@ public class PlayerManager : MonoBehaviour
 		gameObject.GetComponent<PlayerController>().shield = true;
 		shieldEffect.SetActive(true);
 
-		Vector3 playerPos = this.gameObject.transform.position;
-		playerPos.y = playerPos.y += 0.5f;
-		playerPos.z = playerPos.z += 5f;
-
 		backX2.SetBool("magnetBack", false);
 		backX2.SetBool("x2Back", false);
 		backX2.SetBool("x2", false);
@@ -514,10 +506,6 @@ public class PlayerManager : MonoBehaviour
 		magnetIcon.SetActive(false);
 
 
-
-		Vector3 playerPos = this.gameObject.transform.position;
-		playerPos.y = playerPos.y += 0.5f;
-		playerPos.z = playerPos.z += 5f;
 
 		this.gameManager.GetComponent<Score>().x2 = true;
 
