@@ -22,10 +22,10 @@ public class Generator : MonoBehaviour
         if(enableGenerator){
             if (enable)
             {
-                // The int overload excludes the upper bound, so a runs 0 to 10: shield, x2 and
+                // The int overload excludes the upper bound, so choice runs 0 to 10: shield, x2 and
                 // magnet 1/11 each, bomb 2/11, coins 6/11.
-                int a = UnityEngine.Random.Range(0, 11);
-                if (a == 0)
+                int choice = UnityEngine.Random.Range(0, 11);
+                if (choice == 0)
                 {
                     powerUpPos.x = UnityEngine.Random.Range(-2.25f, 2.25f);
                     // Range(15, 16) on ints always returns 15, so the pickup appears 15 units
@@ -34,21 +34,21 @@ public class Generator : MonoBehaviour
                     powerUpPos.z = 0f;
                     Destroy(Instantiate(shield, powerUpPos, Quaternion.identity), 7f);
                 }
-                else if (a == 1)
+                else if (choice == 1)
                 {
                     powerUpPos.x = UnityEngine.Random.Range(-2.25f, 2.25f);
                     powerUpPos.y = player.transform.position.y + UnityEngine.Random.Range(15, 16);
                     powerUpPos.z = 0f;
                     Destroy(Instantiate(x2Score, powerUpPos, Quaternion.identity), 7f);
                 }
-                else if (a == 2)
+                else if (choice == 2)
                 {
                     powerUpPos.x = UnityEngine.Random.Range(-2.25f, 2.25f);
                     powerUpPos.y = player.transform.position.y + UnityEngine.Random.Range(15, 16);
                     powerUpPos.z = 0f;
                     Destroy(Instantiate(magnet, powerUpPos, Quaternion.identity), 7f);
                 }
-                else if (a == 3 || a == 4)
+                else if (choice == 3 || choice == 4)
                 {
                     powerUpPos.x = UnityEngine.Random.Range(-2.25f, 2.25f);
                     // Bombs sit further ahead than the other pickups.
@@ -102,112 +102,112 @@ public class Generator : MonoBehaviour
     {
         // 0, 3 and 4 (3 in 5) give three-coin columns. 1 and 2 give two-coin columns starting one
         // unit lower.
-        int a = UnityEngine.Random.Range(0, 5);
-        if (a == 0)
+        int choice = UnityEngine.Random.Range(0, 5);
+        if (choice == 0)
         {
-            float b = UnityEngine.Random.Range(-2.25f, 2.25f);
-            // Rejects x inside (-0.6, 0.6), so the column at b and its mirror at -b are at least
+            float x = UnityEngine.Random.Range(-2.25f, 2.25f);
+            // Rejects x inside (-0.6, 0.6), so the column at x and its mirror at -x are at least
             // 1.2 apart.
-            while (b > -0.6 && b < 0.6)
+            while (x > -0.6 && x < 0.6)
             {
-                b = UnityEngine.Random.Range(-2.25f, 2.25f);
+                x = UnityEngine.Random.Range(-2.25f, 2.25f);
             }
-            float d;
-            d = UnityEngine.Random.Range(15, 16);
-            // z takes 0.9, 1.8 and 2.7, so with d = 15 coins land 15.9, 16.8 and 17.7 above the
-            // player.
-            for (float z = 0.9f; z <= 2.7f; z = z + 0.9f)
+            float height;
+            height = UnityEngine.Random.Range(15, 16);
+            // offset takes 0.9, 1.8 and 2.7, so with height 15 coins land 15.9, 16.8 and 17.7 above
+            // the player.
+            for (float offset = 0.9f; offset <= 2.7f; offset = offset + 0.9f)
             {
-                numberPointPos.x = b;
-                numberPointPos.y = player.transform.position.y + d + z;
+                numberPointPos.x = x;
+                numberPointPos.y = player.transform.position.y + height + offset;
                 numberPointPos.z = 0f;
                 Destroy(Instantiate(numberPoint, numberPointPos, Quaternion.identity), 7f);
             }
             // Mirror to the other side at the same heights.
-            b = b * (-1);
-            for (float c = 0.9f; c <= 2.7f; c = c + 0.9f)
+            x = x * (-1);
+            for (float offset = 0.9f; offset <= 2.7f; offset = offset + 0.9f)
             {
-                numberPointPos.x = b;
-                numberPointPos.y = player.transform.position.y + d + c;
+                numberPointPos.x = x;
+                numberPointPos.y = player.transform.position.y + height + offset;
                 numberPointPos.z = 0f;
                 Destroy(Instantiate(numberPoint, numberPointPos, Quaternion.identity), 7f);
             }
         }
-        else if (a == 1)
+        else if (choice == 1)
         {
-            float b = UnityEngine.Random.Range(-2.25f, 2.25f);
-            float d;
+            float x = UnityEngine.Random.Range(-2.25f, 2.25f);
+            float height;
             // Always 14 with int bounds, giving coins at 14.9 and 15.8.
-            d = UnityEngine.Random.Range(14, 15);
-            while (b > -0.6 && b < 0.6)
+            height = UnityEngine.Random.Range(14, 15);
+            while (x > -0.6 && x < 0.6)
             {
-                b = UnityEngine.Random.Range(-2.25f, 2.25f);
+                x = UnityEngine.Random.Range(-2.25f, 2.25f);
             }
 
-            for (float z = 0.9f; z <= 1.8f; z = z + 0.9f)
+            for (float offset = 0.9f; offset <= 1.8f; offset = offset + 0.9f)
             {
-                numberPointPos.x = b;
-                numberPointPos.y = player.transform.position.y + d + z;
+                numberPointPos.x = x;
+                numberPointPos.y = player.transform.position.y + height + offset;
                 numberPointPos.z = 0f;
                 Destroy(Instantiate(numberPoint, numberPointPos, Quaternion.identity), 7f);
             }
-            b = b * (-1);
+            x = x * (-1);
 
-            for (float c = 0.9f; c <= 1.8f; c = c + 0.9f)
+            for (float offset = 0.9f; offset <= 1.8f; offset = offset + 0.9f)
             {
-                numberPointPos.x = b;
-                numberPointPos.y = player.transform.position.y + d + c;
+                numberPointPos.x = x;
+                numberPointPos.y = player.transform.position.y + height + offset;
                 numberPointPos.z = 0f;
                 Destroy(Instantiate(numberPoint, numberPointPos, Quaternion.identity), 7f);
             }
         }
-        else if (a == 2)
+        else if (choice == 2)
         {
-            float b = UnityEngine.Random.Range(-2.25f, 2.25f);
-            float d;
-            d = UnityEngine.Random.Range(14, 15);
-            while (b > -0.6 && b < 0.6)
+            float x = UnityEngine.Random.Range(-2.25f, 2.25f);
+            float height;
+            height = UnityEngine.Random.Range(14, 15);
+            while (x > -0.6 && x < 0.6)
             {
-                b = UnityEngine.Random.Range(-2.25f, 2.25f);
+                x = UnityEngine.Random.Range(-2.25f, 2.25f);
             }
 
-            for (float z = 0.9f; z <= 1.8f; z = z + 0.9f)
+            for (float offset = 0.9f; offset <= 1.8f; offset = offset + 0.9f)
             {
-                numberPointPos.x = b;
-                numberPointPos.y = player.transform.position.y + d + z;
+                numberPointPos.x = x;
+                numberPointPos.y = player.transform.position.y + height + offset;
                 numberPointPos.z = 0f;
                 Destroy(Instantiate(numberPoint, numberPointPos, Quaternion.identity), 7f);
             }
-            b = b * (-1);
+            x = x * (-1);
 
-            for (float c = 0.9f; c <= 1.8f; c = c + 0.9f)
+            for (float offset = 0.9f; offset <= 1.8f; offset = offset + 0.9f)
             {
-                numberPointPos.x = b;
-                numberPointPos.y = player.transform.position.y + d + c;
+                numberPointPos.x = x;
+                numberPointPos.y = player.transform.position.y + height + offset;
                 numberPointPos.z = 0f;
                 Destroy(Instantiate(numberPoint, numberPointPos, Quaternion.identity), 7f);
             }
         }
         else
         {
-            float b = UnityEngine.Random.Range(-2.25f, 2.25f);
-            while(b>-0.6&&b<0.6){
-                b = UnityEngine.Random.Range(-2.25f, 2.25f);
+            float x = UnityEngine.Random.Range(-2.25f, 2.25f);
+            while(x>-0.6&&x<0.6){
+                x = UnityEngine.Random.Range(-2.25f, 2.25f);
             }
-            float d;
-            d = UnityEngine.Random.Range(15, 16);
-            for (float z = 0.9f; z <= 2.7f; z = z + 0.9f)
+            float height;
+            height = UnityEngine.Random.Range(15, 16);
+            for (float offset = 0.9f; offset <= 2.7f; offset = offset + 0.9f)
             {
-                numberPointPos.x = b;
-                numberPointPos.y = player.transform.position.y + d + z;
+                numberPointPos.x = x;
+                numberPointPos.y = player.transform.position.y + height + offset;
                 numberPointPos.z = 0f;
                 Destroy(Instantiate(numberPoint, numberPointPos, Quaternion.identity), 7f);
             }
-            b = b * (-1);
-            for (float c = 0.9f; c <= 2.7f; c = c + 0.9f)
+            x = x * (-1);
+            for (float offset = 0.9f; offset <= 2.7f; offset = offset + 0.9f)
             {
-                numberPointPos.x = b;
-                numberPointPos.y = player.transform.position.y + d + c;
+                numberPointPos.x = x;
+                numberPointPos.y = player.transform.position.y + height + offset;
                 numberPointPos.z = 0f;
                 Destroy(Instantiate(numberPoint, numberPointPos, Quaternion.identity), 7f);
             }
